@@ -253,9 +253,8 @@ public class GameOver : MonoBehaviour
             }
         }
 
-        // The loop is inclusive, so children 2 through starsEarned + 2 of the stars object are
-        // turned on.
-        for (int i = 0; i <= starsEarned; i++)
+        // Children 2 through starsEarned + 1 of the stars object are turned on.
+        for (int i = 0; i < starsEarned; i++)
         {
             stars.transform.GetChild(i + 2).gameObject.SetActive(true);
         }

@@ -96,7 +96,7 @@ RecommededGun ();
 	public void OnClickStore(){
 		buttonClick.Play ();
 		GameConstant.storeScene = SceneManager.GetActiveScene ().buildIndex;
-		SceneManager.LoadScene (7);
+		SceneManager.LoadScene (6);
 	}
 
 	public void OnClickInsufficientOK(){
@@ -110,14 +110,12 @@ RecommededGun ();
 	}
 
 	public void OnClickSelect(){
-		// This logs GameConstant.SelectedLevel before it is reassigned below, so the event carries
-		// the previous value.
+		// SelectedLevel is one-based: index 0 gives 1.
+		GameConstant.SelectedLevel = PlayerPrefs.GetInt ("LevelSelected") + 1;
 		string eventActionSelect = "Level "+ GameConstant.SelectedLevel;
 		long eventValueSelect = GameConstant.SelectedLevel;
 gA.LogEvent ("Levels", "Pressed Button", eventActionSelect, eventValueSelect);
 		buttonClick.Play ();
-		// SelectedLevel is one-based: index 0 gives 1.
-		GameConstant.SelectedLevel = PlayerPrefs.GetInt ("LevelSelected") + 1;
 		LoadNextScene ();
 	}
 
