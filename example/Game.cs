@@ -118,11 +118,9 @@ public static class Game {
 	static void Set (string[] assignment) {
 		object target = null;
 		FieldInfo field = typeof (GameConstant).GetField (assignment [0]);
-		foreach (MonoBehaviour script in PlayerLoop.scripts) {
-			if (field == null) {
-				field = script.GetType ().GetField (assignment [0]);
-				target = script;
-			}
+		for (int i = 0; field == null && i < PlayerLoop.scripts.Count; i++) {
+			target = PlayerLoop.scripts [i];
+			field = target.GetType ().GetField (assignment [0]);
 		}
 		if (field == null) {
 			Console.WriteLine ("No field " + assignment [0] + " in this scene.");

@@ -67,9 +67,6 @@ namespace UnityEngine {
 	public enum TouchPhase {
 		Began,
 		Moved,
-		Stationary,
-		Ended,
-		Canceled,
 	}
 
 	public enum Space {
@@ -78,9 +75,6 @@ namespace UnityEngine {
 	}
 
 	public enum FullScreenMovieControlMode {
-		Full,
-		Minimal,
-		CancelOnInput,
 		Hidden,
 	}
 }
