@@ -36,6 +36,17 @@ public static class Game {
 		{ "positionManager", 20 }, { "levelManager", 20 }, { "stars", 5 },
 	};
 
+	// The object of a script that holds a handler's button: hidden, the button can't be pressed.
+	static readonly Dictionary<string, string> buttons = new Dictionary<string, string> {
+		{ "OnClickAd", "localAd" }, { "OnClickInstall", "localAd" }, { "OnCloseAd", "localAd" },
+		{ "onClickBack", "settingScreen" }, { "CloseReward", "reward" }, { "OnClickPrevious", "prevButton" },
+		{ "OnClickNext", "nextButton" }, { "OnClickSelect", "selectButton" }, { "OnClickBuy", "buyButton" },
+		{ "OnClickBuyYes", "confirmationScreen" }, { "OnClickBuyNo", "confirmationScreen" },
+		{ "OnClickInsufficientOK", "insufficientCash" }, { "OnClickOK", "missionScreen" }, { "onClickCross", "missionScreen" },
+		{ "OnClickResume", "pauseScreen" }, { "onClickRateUsYes", "rateUsScreen" }, { "onClickRateUsLater", "rateUsScreen" },
+		{ "onClickRewardedVideo", "rewardedVideoButton" }, { "onClickNext", "levelClear" },
+	};
+
 	static void Main () {
 		Start ();
 		string line;
@@ -102,6 +113,12 @@ public static class Game {
 		foreach (MonoBehaviour script in PlayerLoop.scripts) {
 			MethodInfo method = script.GetType ().GetMethod (handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
 			if (method != null) {
+				string holder;
+				FieldInfo field = buttons.TryGetValue (handler, out holder) ? script.GetType ().GetField (holder) : null;
+				if (field != null && !((GameObject)field.GetValue (script)).activeSelf) {
+					Console.WriteLine ("No button " + handler + " on the screen.");
+					return;
+				}
 				method.Invoke (script, null);
 				if (Frame ()) {
 					Frame ();
@@ -143,6 +160,12 @@ public static class Game {
 		}
 		if (image != null) {
 			line += ": filled " + image.fillAmount.ToString (CultureInfo.InvariantCulture);
+			if (image.sprite != null) {
+				line += ", sprite \"" + image.sprite.name + "\"";
+			}
+		}
+		if (transform.eulerAngles.y != 0) {
+			line += ": turned " + transform.eulerAngles.y.ToString ("0.#", CultureInfo.InvariantCulture) + " degrees";
 		}
 		if (sound != null && sound.isPlaying) {
 			line += ": playing";

@@ -33,6 +33,18 @@ public class SelectionTests {
 	}
 
 	[Fact]
+	public void AHiddenButtonCannotBePressed () {
+		Start (toMenu);
+		Do ("OnClickPlay", "OnClickPrevious");
+		Assert.True (Printed ("No button OnClickPrevious on the screen."));
+		Assert.Equal ("MISSION # 1", Text ("levelNo"));
+		Do ("OnClickNext", "OnClickSelect");
+		Assert.True (Printed ("No button OnClickSelect on the screen."));
+		Assert.Equal (2, Scene);
+		Assert.Equal (0, GameConstant.SelectedLevel);
+	}
+
+	[Fact]
 	public void MissionsAboveTheUnlockedOneAreLocked () {
 		Start (toMenu);
 		PlayerPrefs.SetInt ("Level", 4);

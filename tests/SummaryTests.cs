@@ -92,6 +92,7 @@ public class SummaryTests {
 		Assert.Equal ("You have successfully earned: 43500 Coins.", Text ("message"));
 		Do ("CloseReward");
 		Assert.False (Shown ("rewardedVideoButton"));
+		Do ("onClickReStart", "OnClickOK", "set hitPoints=0", "wait 4");
 		AdsManagerKG.rewardedVideoReady = false;
 		Do ("onClickRewardedVideo");
 		Assert.Equal ("Sorry!", Text ("title"));
