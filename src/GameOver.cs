@@ -149,10 +149,11 @@ public class GameOver : MonoBehaviour
             }
         }
 
-        // The ad result arrives through static flags, so it is polled here. Clearing the completed
-        // flag means the coins are added only once per finished video.
+        // The ad result arrives through static flags, so it is polled here. Clearing both flags
+        // means the result is handled only once per finished video.
         if (AdsManagerKG.rewardedVideoCallBackReturned)
         {
+            AdsManagerKG.rewardedVideoCallBackReturned = false;
             RewardedVideoStatus(AdsManagerKG.rewardedVideoCompleted);
             AdsManagerKG.rewardedVideoCompleted = false;
         }

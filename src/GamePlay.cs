@@ -140,15 +140,16 @@ public class GamePlay : MonoBehaviour
                 GameConstant.isEnd = true;
                 StartCoroutine(failedWaiter(1.5f));
             }
-            else if (GameConstant.timer > 0f && GameConstant.killsCount == 0)
+            else if (GameConstant.timer > 0f && GameConstant.killsCount == 0 && playerScript.hitPoints > 0 && !GameConstant.TargetEscaped && !GameConstant.killGoodCivilian)
             {
                 GameConstant.isEnd = true;
                 GameConstant.levelClear = true;
                 StartCoroutine(successfulWaiter(1.5f));
             }
 
-            // This chain is checked in the same frame as the one above, independently of it.
-            if (playerScript.hitPoints <= 0)
+            // One chain with the checks above, so only one end coroutine starts, and a failure in the
+            // same frame outranks the clear.
+            else if (playerScript.hitPoints <= 0)
             {
                 GameConstant.isEnd = true;
                 GameConstant.gameOver = true;

@@ -89,9 +89,10 @@ public class MainMenuLocal : MonoBehaviour {
 			restore.SetActive (false);
 		}
 
-		// The ad result is polled each frame instead of handled in the ad callback. The completed
-		// flag is cleared once the result has been acted on.
+		// The ad result is polled each frame instead of handled in the ad callback. Both flags are
+		// cleared once the result has been acted on.
 		if (AdsManagerKG.rewardedVideoCallBackReturned) {
+			AdsManagerKG.rewardedVideoCallBackReturned = false;
 			RewardedVideoStatus (AdsManagerKG.rewardedVideoCompleted);
 			AdsManagerKG.rewardedVideoCompleted = false;
 		}
