@@ -113,8 +113,7 @@ RecommededGun ();
 		// SelectedLevel is one-based: index 0 gives 1.
 		GameConstant.SelectedLevel = PlayerPrefs.GetInt ("LevelSelected") + 1;
 		string eventActionSelect = "Level "+ GameConstant.SelectedLevel;
-		long eventValueSelect = GameConstant.SelectedLevel;
-gA.LogEvent ("Levels", "Pressed Button", eventActionSelect, eventValueSelect);
+gA.LogEvent ("Levels", "Pressed Button", eventActionSelect, GameConstant.SelectedLevel);
 		buttonClick.Play ();
 		LoadNextScene ();
 	}
@@ -207,48 +206,45 @@ RecommededGun ();
 	/// mission keeps the previous values and text.
 	/// </summary>
 	public void Level(){
-		int i = PlayerPrefs.GetInt ("LevelSelected") + 1;
-		switch (i) {
+		switch (PlayerPrefs.GetInt ("LevelSelected") + 1) {
 		case 1:
-				// 3 * 20 is 60.
-				GameConstant.timer = 3 * 20;
+				GameConstant.timer = 60;
 				GameConstant.killsCount = 1;
 				GameConstant.BuletsGiven = 3;
 				missionDetail.text = "Find " + GameConstant.killsCount + " secret agent dressed as civilians among the crowd and eliminate him with your sniper gun. You have " + GameConstant.BuletsGiven + " bullets available with you for this mission.";
 			break;
 		case 2:
-				GameConstant.timer = 3 * 20;
+				GameConstant.timer = 60;
 				GameConstant.killsCount = 1;
 				GameConstant.BuletsGiven = 3;
 				missionDetail.text = "Eliminate " + GameConstant.killsCount + " enemy snipers on the roof top to make sure our soldier on the ground are safe to carry out the required operation. You have " + GameConstant.BuletsGiven + " bullets available with you for this mission.";
 			break;
 		case 3:
-				GameConstant.timer = 3 * 20;
+				GameConstant.timer = 60;
 				GameConstant.killsCount = 1;
 				GameConstant.BuletsGiven = 3;
 				missionDetail.text = "Kill " + GameConstant.killsCount + " enemy soldier at the check post on the road block to make way for our secret agent to pass. You have " + GameConstant.BuletsGiven + " bullets available with you for this mission.";
 			break;
 		case 4:
-				// 135/3 is integer division and equals 45.
-				GameConstant.timer = 135/3;
+				GameConstant.timer = 45;
 				GameConstant.killsCount = 2;
 				GameConstant.BuletsGiven = 4;
 				missionDetail.text = "Find " + GameConstant.killsCount + " secret agents dressed as civilians among the crowd and eliminate them with your sniper gun. You have " + GameConstant.BuletsGiven + " bullets available with you for this mission.";
 			break;
 		case 5:
-				GameConstant.timer = 135/3;
+				GameConstant.timer = 45;
 				GameConstant.killsCount = 2;
 				GameConstant.BuletsGiven = 4;
 				missionDetail.text = "Eliminate " + GameConstant.killsCount + " enemy snipers on the roof top to make sure our soldiers on the ground are safe to carry out the required operation. You have " + GameConstant.BuletsGiven + " bullets available with you for this mission.";
 			break;
 		case 6:
-				GameConstant.timer = 135/3;
+				GameConstant.timer = 45;
 				GameConstant.killsCount = 3;
 				GameConstant.BuletsGiven = 5;
 				missionDetail.text = "Kill " + GameConstant.killsCount + " enemy soldiers at the check post on the road block to make way for our secret agent to pass. You have " + GameConstant.BuletsGiven + " bullets available with you for this mission.";
 			break;
 		case 7:
-				GameConstant.timer = 135/3;
+				GameConstant.timer = 45;
 				GameConstant.killsCount = 2;
 				GameConstant.BuletsGiven = 5;
 				missionDetail.text = "Find " + GameConstant.killsCount + " secret agents dressed as civilians among the crowd and eliminate them with your sniper gun. You have " + GameConstant.BuletsGiven + " bullets available with you for this mission.";
@@ -266,7 +262,7 @@ RecommededGun ();
 				missionDetail.text = "Kill " + GameConstant.killsCount + " enemy soldiers at the check post on the road block to make way for our secret agent to pass. You have " + GameConstant.BuletsGiven + " bullets available with you for this mission.";
 			break;
 		case 10:
-				GameConstant.timer = 3 * 20;
+				GameConstant.timer = 60;
 				GameConstant.killsCount = 3;
 				GameConstant.BuletsGiven = 5;
 				missionDetail.text = "Find " + GameConstant.killsCount + " secret agents dressed as civilians among the crowd and eliminate them with your sniper gun. You have " + GameConstant.BuletsGiven + " bullets available with you for this mission.";
@@ -278,19 +274,19 @@ RecommededGun ();
 				missionDetail.text = "Eliminate " + GameConstant.killsCount + " enemy snipers on the roof top to make sure our soldiers on the ground are safe to carry out the required operation. You have " + GameConstant.BuletsGiven + " bullets available with you for this mission.";
 			break;
 		case 12:
-				GameConstant.timer = 3 * 20;
+				GameConstant.timer = 60;
 				GameConstant.killsCount = 4;
 				GameConstant.BuletsGiven = 5;
 				missionDetail.text = "Kill " + GameConstant.killsCount + " enemy soldiers at the check post on the road block to make way for our secret agent to pass. You have " + GameConstant.BuletsGiven + " bullets available with you for this mission.";
 			break;
 		case 13:
-				GameConstant.timer = 3 * 20;
+				GameConstant.timer = 60;
 				GameConstant.killsCount = 4;
 				GameConstant.BuletsGiven = 5;
 				missionDetail.text = "Find " + GameConstant.killsCount + " secret agents dressed as civilians among the crowd and eliminate them with your sniper gun. You have " + GameConstant.BuletsGiven + " bullets available with you for this mission.";
 			break;
 		case 14:
-				GameConstant.timer = 3 * 20;
+				GameConstant.timer = 60;
 				GameConstant.killsCount = 5;
 				GameConstant.BuletsGiven = 5;
 				missionDetail.text = "Eliminate " + GameConstant.killsCount + " enemy snipers on the roof top to make sure our soldiers on the ground are safe to carry out the required operation. You have " + GameConstant.BuletsGiven + " bullets available with you for this mission.";
