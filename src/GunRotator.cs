@@ -27,13 +27,10 @@ public class GunRotator : MonoBehaviour
             {
                 // Once cleared, auto-spin never resumes while this component lives.
                 isRotation = false;
-                Vector3 position = Input.GetTouch(0).deltaPosition;
-                float YPos = position.x;
-                float XPos = position.y;
 
                 // Each pixel of horizontal finger movement turns the gun 1.5 degrees the opposite
                 // way.
-                transform.Rotate(0, YPos * -1.5f, 0, Space.Self);
+                transform.Rotate(0, Input.GetTouch(0).deltaPosition.x * -1.5f, 0, Space.Self);
 
             }
         }

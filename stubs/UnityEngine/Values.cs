@@ -25,10 +25,6 @@ namespace UnityEngine {
 		public static Vector3 operator * (Vector3 a, float d) {
 			return new Vector3 (a.x * d, a.y * d, a.z * d);
 		}
-
-		public static implicit operator Vector3 (Vector2 v) {
-			return new Vector3 (v.x, v.y, 0);
-		}
 	}
 
 	public struct Color {
