@@ -26,7 +26,7 @@ public class GamePlay : MonoBehaviour
     public GameObject control;
     public Text killsText;
     public Text headshotText;
-    int kills;
+    int totalKills;
     int headshots;
     public WeaponBehavior sniperScript;
     public GameObject missionScreen;
@@ -250,7 +250,7 @@ public class GamePlay : MonoBehaviour
 
     public void updateKills()
     {
-        killsText.text =GameConstant.kills + "/" + kills;
+        killsText.text =GameConstant.kills + "/" + totalKills;
         headshotText.text =GameConstant.headshots +"";
     }
 
@@ -356,16 +356,16 @@ public class GamePlay : MonoBehaviour
     }
     public void setMissionText()
     {
-        // kills captures the target total before killsCount changes, so the label can show
+        // totalKills captures the target total before killsCount changes, so the label can show
         // progress as kills / total.
         GameConstant.kills = 0;
         GameConstant.headshots = 0;
-        kills = GameConstant.killsCount;
+        totalKills = GameConstant.killsCount;
         updateKills();
         missionNo.text = "MISSION "+ GameConstant.SelectedLevel;
         missionScreen.SetActive(true);
         // Freezes gameplay and scaled timers while the mission briefing is up.
-        UnityEngine.Time.timeScale = 0;
+        Time.timeScale = 0;
 
 
 
