@@ -317,8 +317,7 @@ public class GameOver : MonoBehaviour
     public void onClickNext()
     {
         buttonClick.Play();
-       string s = "From Game Over Level " + GameConstant.SelectedLevel;
-        gA.LogEvent("Next", "Pressed Button",s,2);
+        gA.LogEvent("Next", "Pressed Button", "From Game Over Level " + GameConstant.SelectedLevel, 2);
         if (PlayerPrefs.GetInt("Ads") == 0)
         {
             AdsManagerKG.ShowStaticInterstitial();
@@ -334,8 +333,7 @@ public class GameOver : MonoBehaviour
     public void onClickReStart()
     {
         buttonClick.Play();
-        string s = "From Game Over Level " + GameConstant.SelectedLevel;
-        gA.LogEvent("Restart", "Pressed Button", s,2);
+        gA.LogEvent("Restart", "Pressed Button", "From Game Over Level " + GameConstant.SelectedLevel, 2);
 
         if (PlayerPrefs.GetInt("Ads") == 0)
         {

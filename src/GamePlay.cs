@@ -314,8 +314,7 @@ public class GamePlay : MonoBehaviour
         Time.timeScale = 1;
         loadingScreen.SetActive(true);
         buttonClick.Play();
-        string s = "From GamePlay Level " + GameConstant.SelectedLevel; 
-        gA.LogEvent("Restart", "Pressed Button",s,1);
+        gA.LogEvent("Restart", "Pressed Button", "From GamePlay Level " + GameConstant.SelectedLevel, 1);
 
         if (PlayerPrefs.GetInt("Ads") == 0)
         {
